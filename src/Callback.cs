@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback.
+/// </summary>
+public delegate void Callback();

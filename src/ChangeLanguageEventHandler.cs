@@ -1,0 +1,4 @@
+/// <summary>
+/// Change language event handler delegate.
+/// </summary>
+public delegate void ChangeLanguageEventHandler();

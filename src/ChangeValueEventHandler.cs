@@ -1,0 +1,4 @@
+/// <summary>
+/// Change value event handler.
+/// </summary>
+public delegate void ChangeValueEventHandler();

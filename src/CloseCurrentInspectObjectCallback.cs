@@ -1,0 +1,4 @@
+/// <summary>
+/// Close current inspect object callback.
+/// </summary>
+public delegate void CloseCurrentInspectObjectCallback();

@@ -1,0 +1,4 @@
+/// <summary>
+/// End dialog line callback.
+/// </summary>
+public delegate void EndDialogLineCallback();

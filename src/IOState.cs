@@ -1,0 +1,13 @@
+/// <summary>
+/// I o state.
+/// </summary>
+public enum IOState
+{
+    /// <summary>
+    /// Each value matches one interaction interface: inspect, use, give item or move.
+    /// </summary>
+    Inspect,
+    Use,
+    GiveItem,
+    Move
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Input callback.
+/// </summary>
+public delegate void InputCallback(string s);

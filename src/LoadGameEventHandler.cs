@@ -1,0 +1,4 @@
+///<summary>
+/// Load game event handler.
+///</summary>
+public delegate void LoadGameEventHandler();

@@ -1,0 +1,4 @@
+///<summary>
+/// Save game event handler.
+///</summary>
+public delegate void SaveGameEventHandler();
