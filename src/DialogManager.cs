@@ -6,9 +6,6 @@ using System.Text.RegularExpressions;
 using UnityEngine.UI;
 
 
-public delegate void EndDialogLineCallback();
-
-
 public class DialogManager : MonoBehaviour
 {
 

@@ -177,7 +177,7 @@ public class GameManager : SaveLoadStaticMonoBehaviour
     public void RestartIntroSound()
     {
         Container.MusicPlayer.StopPlayingMusicClip(currentMusicClipID);
-        Container.MusicPlayer.PlayMusicClip(introAudioClip, 1f);
+        currentMusicClipID = Container.MusicPlayer.PlayMusicClip(introAudioClip, 1f);
     }
 
     public void StopMusic()

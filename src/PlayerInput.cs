@@ -183,7 +183,7 @@ public class PlayerInput : MonoBehaviour
                         // interact until the cursor is reset.
                         if (CurrentCursorType != CursorTypes.Cross)
                         {
-                            if (currentInteractiveObject.interactLookType == InteractLookType.Nothing)
+                            if (currentInteractiveObject.interactLookType == InteractLookType.Default)
                             {
                                 player.LookingBack = false;
                                 player.LookingUp = false;

@@ -40,9 +40,7 @@ public class RoomData : MonoBehaviour {
         // Standing height: floor top plus half the player's box height plus a 0.101 gap.
         playerYpos = floorCollider.bounds.max.y + Container.GameManager.Player.GetComponent<BoxCollider2D>().size.y / 2 + 0.101f;
 
-        // bounds already include scale, so multiplying by localScale.x again scales the width
-        // twice unless the scale is 1.
-        float worldSizeX = spriteRenderer.bounds.size.x * spriteRenderer.transform.localScale.x;
+        float worldSizeX = spriteRenderer.bounds.size.x;
         float minX = spriteRenderer.transform.position.x - worldSizeX / 2;
         float maxX = spriteRenderer.transform.position.x + worldSizeX / 2;
         roomBorders = new RoomBorders(minX, maxX, spriteRenderer.transform.position);

@@ -30,8 +30,7 @@ public class Torch : MonoBehaviour
         // collider that overlaps the torch.
         if (collision.gameObject.tag == "MainCamera")
         {
-            // Each entry starts its own coroutine; a quick exit can run before the delayed
-            // switch-on and leave the torch lit.
+            // The switch-on is delayed; a leaving camera stops it (see OnTriggerExit2D).
             StartCoroutine(SetTorchActive(true));
         }
     }
@@ -44,6 +43,7 @@ public class Torch : MonoBehaviour
     {
         if (collision.gameObject.tag == "MainCamera")
         {
+            StopAllCoroutines();
             StartCoroutine(SetTorchActive(false));
         }
     }
