@@ -228,8 +228,10 @@ public static class FirstScene
             parts.Add(string.Format("dialog {0}: \"{1}\"", textBox.transform.FindChild("speakerName").GetComponent<Text>().text,
                 textBox.transform.FindChild("lineText").GetComponent<Text>().text));
         foreach (GameObject shown in UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
-            .Where(go => go.name.EndsWith("CloseUp") || go.name.StartsWith("tutorialPart")))
+            .Where(go => go.name.EndsWith("CloseUp") || go.name.StartsWith("tutorialPart") || go.name == "photo"))
             parts.Add("showing " + shown.name);
+        if (GameObject.Find("DrawerPanel").GetComponent<CanvasGroup>().alpha > 0f)
+            parts.Add("showing drawer");
         if (Container.MenuManager.isPaused)
             parts.Add("pause menu");
         if (player.PlayerLamp.IsEnabled)

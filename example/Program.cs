@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-    const string Usage = "commands: key KEYCODE | button NAME | axis NAME VALUE | mouse X Y | click | wait SECONDS | send OBJECT MESSAGE [ARG]";
+    const string Usage = "commands: key KEYCODE | button NAME | axis NAME VALUE | mouse X Y | click | wait SECONDS | send OBJECT MESSAGE [ARG] | toggle tutorial";
 
     public static void Main()
     {
@@ -64,6 +64,13 @@ public static class Program
                     target.SendMessage(words[2], words[3]);
                 else
                     target.SendMessage(words[2]);
+                return;
+            case "toggle":
+                // The options menu's tutorial toggle.
+                if (words[1] != "tutorial")
+                    throw new FormatException();
+                SavableValues.tutorialEnable.Value = !SavableValues.tutorialEnable.Value;
+                GameObject.Find("Services").SendMessage("TutorialEnabledUpdated");
                 return;
             default:
                 throw new FormatException();
