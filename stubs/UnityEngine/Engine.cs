@@ -69,6 +69,8 @@ namespace UnityEngine
             MonoBehaviour[] behaviours = Live();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started))
             {
+                if (!Live(b))
+                    continue;
                 b.started = true;
                 b.Call("Start");
             }
@@ -148,7 +150,10 @@ namespace UnityEngine
             buttons.Clear();
             mouseButtons.Clear();
             if (axesToo)
+            {
                 axes.Clear();
+                mousePosition = new Vector3(0f, 0f, 0f);
+            }
         }
     }
 
