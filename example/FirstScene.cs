@@ -173,8 +173,10 @@ public static class FirstScene
         }
         Item("bone", 106f);
         Make("ghost", 105f, -1.9f).AddComponent<SetActiveForAnims>();
-        Make("victim", 108f, -1.9f).AddComponent<Animator>().gameObject.AddComponent<Victim>();
-        Box(GameObject.Find("victim"), 1f, 2f);
+        GameObject victim = Make("victim", 108f, -1.9f);
+        victim.AddComponent<Animator>();
+        victim.AddComponent<Victim>();
+        Box(victim, 1f, 2f);
         GameObject photo = Hidden(Make("photo", 101f, 0f));
         player.room4PhotoEvent = Make("photoCache", 101f, -1.9f).AddComponent<CacheRoom4IO>();
         player.room4PhotoEvent.onPhotoEvent.AddListener(() => photo.SetActive(true));

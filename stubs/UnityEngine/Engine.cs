@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (not the engine itself): the frame loop, time and input. Engine and the
 // members marked "host" are not the engine's: they are what a host uses to play the engine's part.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -88,15 +87,6 @@ namespace UnityEngine
                 if (c.resumeFrame <= frameCount && c.resumeTime <= now + 1e-6 && coroutines.Contains(c) && !c.Step())
                     coroutines.Remove(c);
             Input.Clear();
-        }
-
-        /// <summary>
-        /// Host: runs frames for that many seconds.
-        /// </summary>
-        public static void Run(float seconds)
-        {
-            for (int i = (int)Math.Round(seconds / frameTime); i > 0; i--)
-                Frame();
         }
 
         static bool Live(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }

@@ -70,7 +70,7 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-        static IEnumerable<BoxCollider2D> Colliders()
+        static BoxCollider2D[] Colliders()
         {
             return Engine.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<BoxCollider2D>())
                 .Where(c => c.enabled).ToArray();
@@ -87,7 +87,7 @@ namespace UnityEngine
                 .SelectMany(go => go.components.OfType<Rigidbody2D>()).ToArray())
                 body.transform.position += (Vector3)(body.velocity * deltaTime);
 
-            BoxCollider2D[] colliders = Colliders().ToArray();
+            BoxCollider2D[] colliders = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
