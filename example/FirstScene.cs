@@ -48,7 +48,8 @@ public static class FirstScene
         InventoryManager inventory = services.AddComponent<InventoryManager>();
         inventory.canvasGroup = inventoryPanel.GetComponent<CanvasGroup>();
         inventory.toolTip = toolTip;
-        for (int i = 0; i < 4; i++)
+        // Fewer slots than the scene's four items, so that the wheel has an item to scroll in.
+        for (int i = 0; i < 3; i++)
             inventory.slots.Add(new InventorySlot());
         services.AddComponent<InspectManager>().inspectObjectsCanvasGroup = inspectPanel.GetComponent<CanvasGroup>();
         services.AddComponent<MenuManager>().menuCanvasGroup = Panel("PauseMenu", 0f).GetComponent<CanvasGroup>();
@@ -66,7 +67,7 @@ public static class FirstScene
         playerGO.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 2f);
         PlayerInput input = playerGO.AddComponent<PlayerInput>();
         input.interactiveObjectsLayerMask = 1 << Tags.ioLayer | 1 << Tags.nrioLayer;
-        input.inventoryBinds = new List<KeyCode> { KeyCode.Alpha1, KeyCode.Alpha2, KeyCode.Alpha3, KeyCode.Alpha4 };
+        input.inventoryBinds = new List<KeyCode> { KeyCode.Alpha1, KeyCode.Alpha2, KeyCode.Alpha3 };
         input.cursorDefault = Texture("Default");
         input.cursorInspect = Texture("Inspect");
         input.cursorUse = Texture("Use");

@@ -45,7 +45,8 @@ public static class Program
                 Input.PressButton(words[1]);
                 break;
             case "axis":
-                Input.SetAxis(words[1], Number(words[2]));
+                // The axis name may hold spaces ("Mouse ScrollWheel"): every word before the value.
+                Input.SetAxis(string.Join(" ", words, 1, words.Length - 2), Number(words[words.Length - 1]));
                 break;
             case "mouse":
                 Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0f);

@@ -37,7 +37,8 @@ public class InventoryManager : MonoBehaviour
     {
         if (slotIndex >= slots.Count || slots[slotIndex].CurrentItem == null)
             return;
-        from = slots[slotIndex];
+        // A slot of its own holds the taken item, so that the wheel does not change what a click uses.
+        from = new InventorySlot { CurrentItem = slots[slotIndex].CurrentItem };
         itemCursor = true;
         Texture2D texture = from.CurrentItem.cursorTexture;
         Container.GameManager.Player.PlayerInput.SetItemCursor(texture, new Vector2(texture.width / 2, texture.height / 2), CursorMode.Auto);

@@ -101,21 +101,23 @@ public class RuleTests
     }
 
     [Fact]
-    public void InventoryScrollsWithinItsItemsAndAnEmptySlotGivesNothing()
+    public void InventoryScrollsWithinItsItemsKeepsTheHeldItemAndAnEmptySlotGivesNothing()
     {
         Load();
         Key(KeyCode.Alpha1);
         Assert.False(InventoryManager.itemCursor);
         foreach (string id in new[] { "a", "b", "c", "d", "e" })
             Container.InventoryManager.AddItem(new Item { itemID = id, cursorTexture = new Texture2D(8, 8) });
+        Key(KeyCode.Alpha1);
         Input.SetAxis("Mouse ScrollWheel", -1f);
         FirstScene.Run(0.1f);
-        Assert.Equal("b", Container.InventoryManager.slots[0].CurrentItem.itemID);
+        Assert.Equal("c", Container.InventoryManager.slots[0].CurrentItem.itemID);
+        Assert.Equal("a", InventoryManager.from.CurrentItem.itemID);
         Input.SetAxis("Mouse ScrollWheel", 1f);
         FirstScene.Run(0.1f);
         Input.SetAxis("Mouse ScrollWheel", 0f);
         Assert.Equal("a", Container.InventoryManager.slots[0].CurrentItem.itemID);
-        Assert.Equal("d", Container.InventoryManager.slots.Last().CurrentItem.itemID);
+        Assert.Equal("c", Container.InventoryManager.slots.Last().CurrentItem.itemID);
     }
 
     [Fact]
