@@ -158,7 +158,6 @@ namespace UnityEngine
         Alpha1 = 49,
         Alpha2 = 50,
         Alpha3 = 51,
-        Alpha4 = 52,
         A = 97,
         D = 100,
         F = 102,
