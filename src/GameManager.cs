@@ -108,7 +108,7 @@ public class GameManager : SaveLoadStaticMonoBehaviour
 
         if (SceneManager.GetActiveScene().name == "Main_menu")
         {
-            Container.SoundPlayer.StopPlayingClip(currentMusicClipID);
+            Container.MusicPlayer.StopPlayingMusicClip(currentMusicClipID);
             currentMusicClipID = Container.MusicPlayer.PlayMusicClip(menuAudioClip, 0.4f);
         }
 
@@ -117,7 +117,7 @@ public class GameManager : SaveLoadStaticMonoBehaviour
             // Entering Chapter_1 clears the current game data before the intro cutscene starts or
             // is skipped.
             Container.SaveLoadManager.ClearCurrentGameData();
-            Container.SoundPlayer.StopPlayingClip(currentMusicClipID);
+            Container.MusicPlayer.StopPlayingMusicClip(currentMusicClipID);
 
             if (playIntroCutscene)
                 FindObjectOfType<IntroCutscene>().StartIntroCutscene();
@@ -151,25 +151,25 @@ public class GameManager : SaveLoadStaticMonoBehaviour
 
     public void StartPlayIntroSound()
     {
-        Container.SoundPlayer.StopPlayingClip(currentMusicClipID);
+        Container.MusicPlayer.StopPlayingMusicClip(currentMusicClipID);
         currentMusicClipID = Container.MusicPlayer.PlayMusicClip(introAudioClip, 0.4f);
     }
 
     public void StartPlayRoom2Sound()
     {
-        Container.SoundPlayer.StopPlayingClip(currentMusicClipID);
+        Container.MusicPlayer.StopPlayingMusicClip(currentMusicClipID);
         currentMusicClipID = Container.MusicPlayer.PlayMusicClip(Room2AudioClip, 0.4f);
     }
 
     public void StartPlayRoom3Sound()
     {
-        Container.SoundPlayer.StopPlayingClip(currentMusicClipID);
+        Container.MusicPlayer.StopPlayingMusicClip(currentMusicClipID);
         currentMusicClipID = Container.MusicPlayer.PlayMusicClip(Room3AudioClip, 0.4f);
     }
 
     public void StartPlayRoom4Sound()
     {
-        Container.SoundPlayer.StopPlayingClip(currentMusicClipID);
+        Container.MusicPlayer.StopPlayingMusicClip(currentMusicClipID);
         currentMusicClipID = Container.MusicPlayer.PlayMusicClip(Room4AudioClip, 1f);
     }
 
