@@ -168,8 +168,8 @@ public class PlayerInput : MonoBehaviour
             {
                 if (currentInteractiveObject != null)
                 {
-                    // Objects on layer 11 do not turn the player toward them when clicked.
-                    if (currentInteractiveObject.gameObject.layer != 11)
+                    // Objects on the nrio layer do not turn the player toward them when clicked.
+                    if (currentInteractiveObject.gameObject.layer != Tags.nrioLayer)
                     {
                         if ((currentInteractiveObject.transform.position.x > transform.position.x && !player.FacingRight) ||
                             (currentInteractiveObject.transform.position.x < transform.position.x && player.FacingRight))

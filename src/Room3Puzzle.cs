@@ -89,9 +89,9 @@ public class Room3Puzzle : MonoBehaviour
         }
         if(!string.IsNullOrEmpty(torchSequence))
         {
-            // Makes the torch now last in the sequence clickable again (layer 8) after a step is
+            // Makes the torch now last in the sequence clickable again (the interactive layer) after a step is
             // undone.
-            torches[torchSequence[torchSequence.Length - 1] - '0'].gameObject.layer = 8;
+            torches[torchSequence[torchSequence.Length - 1] - '0'].gameObject.layer = Tags.ioLayer;
         }
     }
 
@@ -129,8 +129,8 @@ public class Room3Puzzle : MonoBehaviour
     {
         foreach (TorchRoom3IO torch in torches)
         {
-            // Layer 0 makes the torches unclickable while they go out.
-            torch.gameObject.layer = 0;
+            // The default layer makes the torches unclickable while they go out.
+            torch.gameObject.layer = Tags.defaultLayer;
         }
 
         yield return new WaitForSeconds(0.5f);
@@ -148,7 +148,7 @@ public class Room3Puzzle : MonoBehaviour
             // Other lit torches become unclickable, so only the last one lit can be clicked.
             if (torch != except && torch.isBurn)
             {
-                torch.gameObject.layer = 0;
+                torch.gameObject.layer = Tags.defaultLayer;
             }
         }
     }

@@ -25,7 +25,7 @@ public class Room4Puzzle : SaveLoadMonoBehaviour
             foreach(Room4Slot slot in room4Slots)
             {
                 // A finished puzzle locks its slots on load; no effects are replayed.
-                slot.slot.gameObject.layer = 0;
+                slot.slot.gameObject.layer = Tags.defaultLayer;
             }
         }
     }
@@ -55,7 +55,7 @@ public class Room4Puzzle : SaveLoadMonoBehaviour
             Invoke("PlayGhostSound", 1.2f);
             foreach(Room4Slot s in room4Slots)
             {
-                s.slot.gameObject.layer = 0;
+                s.slot.gameObject.layer = Tags.defaultLayer;
             }
         }
     }

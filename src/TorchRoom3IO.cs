@@ -40,7 +40,7 @@ public class TorchRoom3IO : InteractiveObject, IUsable, INeedItem
     {
         isBurn = false;
         anim.SetBool("isBurn", false);
-        gameObject.layer = 8;
+        gameObject.layer = Tags.ioLayer;
     }
 
     public void Burn1()
