@@ -217,7 +217,7 @@ public class Player : SaveLoadMonoBehaviour
         // origin and the foot height for step sounds.
         bc2DPlayerBox = transform.FindChild("PlayerBox").GetComponent<BoxCollider2D>();
         spriteRenderer = GetComponent<SpriteRenderer>();
-        animator = GetComponent<Animator>();;
+        animator = GetComponent<Animator>();
         PlayerInput = GetComponent<PlayerInput>();
         PlayerLamp = GetComponent<PlayerLamp>();
     }
@@ -234,8 +234,8 @@ public class Player : SaveLoadMonoBehaviour
     {
         // The current facing is the default when no key is saved; flipping only on a difference
         // keeps the scale sign and the flag in step.
-        bool f = Container.SaveLoadManager.GetBool("Player.facingRight", facingRight);
-        if (f != facingRight)
+        bool savedFacingRight = Container.SaveLoadManager.GetBool("Player.facingRight", facingRight);
+        if (savedFacingRight != facingRight)
             Flip();
 
         // Goes through the property so the lamp canvas visibility follows the loaded value.
@@ -312,7 +312,7 @@ public class Player : SaveLoadMonoBehaviour
         RaycastHit2D hit = Physics2D.Raycast(new Vector2(playerXAtSide, transform.position.y), Vector2.right * transform.localScale.x, 0.05f, wallLayer.value);
         Debug.DrawRay(new Vector2(playerXAtSide, transform.position.y), Vector2.right  * transform.localScale.x, Color.red, 0.05f);
 
-        wallAhead = hit.collider != null ? true : false;
+        wallAhead = hit.collider != null;
 
         if (wallAhead)
         {

@@ -196,11 +196,11 @@ public class PlayerInput : MonoBehaviour
                             else if (currentInteractiveObject.interactLookType == InteractLookType.Back)
                             {
                                 player.LookingUp = false;
-                                float k = Mathf.Abs(currentInteractiveObject.transform.position.x - player.transform.position.x);
+                                float distanceX = Mathf.Abs(currentInteractiveObject.transform.position.x - player.transform.position.x);
                                 // Faces back only when within 30% of the object's sprite width
                                 // horizontally; for example, a 2-unit sprite needs a distance of
                                 // 0.6 or less.
-                                if (k <= 0.3 * currentInteractiveObject.spriteRenderer.bounds.size.x)
+                                if (distanceX <= 0.3 * currentInteractiveObject.spriteRenderer.bounds.size.x)
                                 {
                                     player.LookingBack = true;
                                 }
@@ -224,9 +224,9 @@ public class PlayerInput : MonoBehaviour
                         }
                         if (currentInteractiveObject is INeedItem)
                         {
-                            INeedItem ny = currentInteractiveObject as INeedItem;
+                            INeedItem itemNeeder = currentInteractiveObject as INeedItem;
                             // A refused item goes back to its slot and shows the Cross cursor.
-                            if (!ny.UseItem(InventoryManager.from.CurrentItem))
+                            if (!itemNeeder.UseItem(InventoryManager.from.CurrentItem))
                             {
                                 Container.InventoryManager.ReturnCurrentItemToSlot();
                                 CurrentCursorType = CursorTypes.Cross;
@@ -353,11 +353,11 @@ public class PlayerInput : MonoBehaviour
         }
     }
 
-    public void SetItemCursor(Texture2D cursor, Vector2 vector2, CursorMode auto)
+    public void SetItemCursor(Texture2D cursor, Vector2 hotspot, CursorMode cursorMode)
     {
         CurrentCursorType = CursorTypes.Item;
 
-        // The hotspot is always the texture centre; the vector2 and auto arguments are ignored.
+        // The texture centre is always the hotspot; the hotspot and cursorMode arguments are ignored.
         Cursor.SetCursor(cursor, new Vector2(cursor.width / 2, cursor.height / 2), CursorMode.Auto);
     }
 }
