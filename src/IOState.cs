@@ -1,5 +1,5 @@
 /// <summary>
-/// I o state.
+/// Interactive object state.
 /// </summary>
 public enum IOState
 {

@@ -78,9 +78,8 @@ public class PlayerInput : MonoBehaviour
 
      void Awake()
     {
-        // Runs before player is assigned; it does not reach player because Default differs from
-        // the field's default only if Default is not the first value, and here it is, so it
-        // returns early.
+        // Runs before player is assigned; Default is the first value and so the field's default,
+        // and the setter returns early without reaching player.
         CurrentCursorType = CursorTypes.Default;
         player = GetComponent<Player>();
     }

@@ -5,8 +5,6 @@ public class ShadowController : MonoBehaviour
     private Animator anim;
     public BrokenMirrorIO mirror;
 
-    public ShadowController(){}
-
     private void Awake()
     {
         this.anim = GetComponent<Animator>();

@@ -28,7 +28,7 @@ public class ShadowSpawnTrigger : SaveLoadMonoBehaviour
     }
 
     /// <summary>
-    /// Raises the trigger enter2 d event.
+    /// Raises the trigger enter 2D event.
     /// </summary>
     /// <param name="other">Other.</param>
     void OnTriggerEnter2D(Collider2D other)

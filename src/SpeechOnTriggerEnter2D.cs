@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Speech on trigger enter2 d.
+/// Speech on trigger enter 2D.
 /// </summary>
 public class SpeechOnTriggerEnter2D : SaveLoadMonoBehaviour
 {
@@ -31,7 +31,7 @@ public class SpeechOnTriggerEnter2D : SaveLoadMonoBehaviour
     }
 
     /// <summary>
-    /// Raises the trigger enter2 d event.
+    /// Raises the trigger enter 2D event.
     /// </summary>
     /// <param name="other">Other.</param>
     void OnTriggerEnter2D(Collider2D other)

@@ -20,7 +20,7 @@ public class Torch : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the trigger enter2 d event.
+    /// Raises the trigger enter 2D event.
     /// </summary>
     /// <param name="collision">Collision.</param>
     public void OnTriggerEnter2D(Collider2D collision)
@@ -36,7 +36,7 @@ public class Torch : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the trigger exit2 d event.
+    /// Raises the trigger exit 2D event.
     /// </summary>
     /// <param name="collision">Collision.</param>
     public void OnTriggerExit2D(Collider2D collision)

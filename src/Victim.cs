@@ -4,8 +4,6 @@ public class Victim : MonoBehaviour
 {
     private Animator anim;
 
-    public Victim(){}
-
     private void Awake()
     {
         this.anim = GetComponent<Animator>();
