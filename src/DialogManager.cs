@@ -149,7 +149,7 @@ public class DialogManager : MonoBehaviour
 		cancelTyping = false;
 		
 
-		// Stops one character short of the end. The line after the loop writes the full text. For "Hello"
+		// Stops one character short of the end. After the loop the full text is written. For "Hello"
 		// the loop types "Hell", then the whole string is set. Setting cancelTyping also ends the
 		// loop early.
 		while (isTyping && !cancelTyping && (letterCounter < lineOfText.Length - 1))

@@ -89,8 +89,8 @@ public class Room3Puzzle : MonoBehaviour
         }
         if(!string.IsNullOrEmpty(torchSequence))
         {
-            // Makes the torch now last in the sequence clickable again (the interactive layer) after a step is
-            // undone.
+            // Makes the torch now last in the sequence clickable again (the interactive layer) after
+            // a step is undone.
             torches[torchSequence[torchSequence.Length - 1] - '0'].gameObject.layer = Tags.ioLayer;
         }
     }
